@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class FloatingText : MonoBehaviour {
+
+	public Animator animator;
+    Text damageText;
+    int rd;
+
+    void OnEnable()
+    {
+         AnimatorClipInfo[] clipinfo = animator.GetCurrentAnimatorClipInfo(0);
+         damageText = animator.GetComponent<Text>();
+         // Range is 0..29; 0 keeps the prefab colour, 1-10 yellow, 11-20 green, 21-29 red.
+         rd = Random.Range(0, 30);
+         if (rd > 20)
+             damageText.color = Color.red;
+         else if (rd > 10)
+             damageText.color = Color.green;
+         else if (rd > 0)
+             damageText.color = Color.yellow;
+        // Despawns once the current clip ends; layer 0 must have a playing clip or clipinfo is
+        // empty.
+        StartCoroutine(_desTroy(clipinfo[0].clip.length));
+    }
+
+    IEnumerator _desTroy(float time)
+    {
+        yield return new WaitForSeconds(time);
+        SmartPool.Despawn(gameObject);
+    }
+
+    public void SetText(string text)
+    {
+        damageText.text = text;
+    }
+
+}

@@ -1,0 +1,20 @@
+using System.Linq;
+using UnityEngine;
+
+namespace UnityEngine.UI.Extensions.Examples
+{
+    public class Example01Scene : MonoBehaviour
+    {
+        [SerializeField] Example01ScrollView scrollView;
+
+        void Start()
+        {
+            // Twenty cells, labelled "Cell 0" to "Cell 19".
+            var sampleData = Enumerable.Range(0, 20)
+                .Select(i => new Example01CellDto { Message = "Cell " + i })
+                .ToList();
+
+            scrollView.UpdateData(sampleData);
+        }
+    }
+}
