@@ -31,9 +31,9 @@ public class Button_LeftShop : MonoBehaviour {
 		}
 	}
 	void Upgrade(){
-
+		GM_Shop.ins.btSkill ();
 	}
 	void Ablities(){
-
+		GM_Shop.ins.btAttribute ();
 	}
 }

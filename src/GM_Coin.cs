@@ -33,8 +33,8 @@ public class GM_Coin : MonoBehaviour {
     }
     public void saveCoin()
     {
-        // 1000 is used when no coin has been saved. Every call adds the whole session total again.
-        int coin = PlayerPrefs.GetInt("coin", 1000);
+        // 0 is used when no coin has been saved. Every call adds the whole session total again.
+        int coin = PlayerPrefs.GetInt("coin", 0);
         coin = coin + return_coin;
         PlayerPrefs.SetInt("coin", coin);
         PlayerPrefs.Save();

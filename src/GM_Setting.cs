@@ -15,9 +15,9 @@ public class GM_Setting : MonoBehaviour
     {
         ins = this;
 
-        // Defaults apply only when nothing has been saved: music starts at half, sound at zero.
+        // Defaults apply only when nothing has been saved: music starts at half, sound at full.
         volume_music = PlayerPrefs.GetFloat("volume_music", 0.5f);
-        volume_sound = PlayerPrefs.GetFloat("volume_sound", 0f);
+        volume_sound = PlayerPrefs.GetFloat("volume_sound", 1f);
         setVoulume();
     }
 

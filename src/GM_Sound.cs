@@ -14,8 +14,7 @@ public class GM_Sound : MonoBehaviour
 
 
     /// <summary>
-    /// Awake reads the saved sound volume, defaulting to full when none is saved, unlike the
-    /// settings screen's default of zero.
+    /// Awake reads the saved sound volume, defaulting to full when none is saved.
     /// </summary>
     void Awake()
     {

@@ -1,6 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// The attribute a row upgrades; each has its own saved level.
+/// </summary>
+public enum ATTRIBUTE { STRENGTH, HEALTH, ENERGY, SPEED }
 public class Shop_Attribute : MonoBehaviour {
 
     public ATTRIBUTE att_type;
@@ -15,6 +19,7 @@ public class Shop_Attribute : MonoBehaviour {
         _Ablities();
         // Key comes from _Ablities, so it must run first; an unset key reads as level 0.
         i_attribute = PlayerPrefs.GetInt(name_attribute, 0);
+        setTextUpgrade();
         // Level n means indices 0..n are filled, so the saved level must stay below
         // noteAttribute.Length.
         for (int i = 0; i <i_attribute + 1; i++)
@@ -70,6 +75,5 @@ public class Shop_Attribute : MonoBehaviour {
                 name_attribute = "speed";
                 break;
         }
-        setTextUpgrade();
     }
 }

@@ -1,6 +1,10 @@
 using UnityEngine;
 using System.Collections;
 
+/// <summary>
+/// The hero's punches; the order is damage_combo's.
+/// </summary>
+public enum COMBO{Combo_1,Combo_2,Combo_3,Combo_4};
 public class Skill_Player : MonoBehaviour {
 	public GameObject pref_skill_1;
 	public int[] damage_combo,damage_kame;
@@ -62,7 +66,7 @@ public class Skill_Player : MonoBehaviour {
 		}
 	}
 	private void _skillNormal(){
-		// The reach is 0.8 at start, 3 during the special combo and 1 afterwards.
+		// The reach is 0.8, and 3 during the special combo.
 		hit_normal = Physics2D.RaycastAll (trans_normal[i_normal].position, vt_direct, kc_skill_normal, LayerMask.GetMask ("enemy"));
 		Debug.DrawRay (trans_normal [i_normal].position, vt_direct * kc_skill_normal, Color.blue);
 		if (hit_normal.Length > 0) {
@@ -93,7 +97,7 @@ public class Skill_Player : MonoBehaviour {
 		if(isSpecialCombo)
 			kc_skill_normal = 3f;
 		else
-			kc_skill_normal = 1f;
+			kc_skill_normal = 0.8f;
 	}
 	public void SkillKame(int i){
 		if(i != -1){
