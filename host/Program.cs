@@ -64,13 +64,15 @@ namespace Host
                         frames = Math.Max(1, (int)Math.Round(seconds / UnityPlayer.FrameTime));
                     else Say("wait takes seconds: " + arg);
                     break;
-                case "show": Show(arg); break;
-                case "prefs":
-                    foreach (var p in UnityPlayer.Prefs) Say(p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
-                    break;
+                case "show":
+                case "prefs": break;
                 default: Say("unknown command " + words[0] + ": scene, click, press, release, slide, wait, show, prefs"); return;
             }
             for (int i = 0; i < frames && !UnityPlayer.HasQuit; i++) UnityPlayer.Frame();
+            // What is shown is what the frame just run left on the screen.
+            if (words[0] == "show") Show(arg);
+            if (words[0] == "prefs")
+                foreach (var p in UnityPlayer.Prefs) Say(p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
         }
 
         static void Click(string label)

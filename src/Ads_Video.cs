@@ -19,6 +19,7 @@ public class Ads_Video : MonoBehaviour
 		else
 		{
 			Destroy(gameObject);
+			return;
 		}
 		DontDestroyOnLoad(gameObject);
 

@@ -59,7 +59,7 @@ namespace Tests
         {
             Start("Shop");
             Assert.NotNull(Find("gift glow"));
-            Do("click gift", "click yes");
+            Do("wait 1.1", "click back", "click shop", "click gift", "click yes");
             Assert.True(Printed("ad: rewarded video"));
             Assert.Equal(1000, Pref("coin"));
             Do("click claim");

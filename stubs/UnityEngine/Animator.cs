@@ -21,8 +21,7 @@ namespace UnityEngine
         internal float clipLength;
         internal bool loop;
         public float length { get { return clipLength; } }
-        public bool isLooping { get { return loop; } }
-        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+        internal AnimationEvent[] events = new AnimationEvent[0];
     }
 
     public class RuntimeAnimatorController : Object

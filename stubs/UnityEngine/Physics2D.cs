@@ -18,7 +18,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
     }
 
@@ -91,7 +90,7 @@ namespace UnityEngine
                 float near = 0f, far = distance;
                 if (!Slab(origin.x, d.x, min.x, max.x, ref near, ref far) || !Slab(origin.y, d.y, min.y, max.y, ref near, ref far))
                     continue;
-                hits.Add(new RaycastHit2D { collider = c, distance = near, point = origin + d * near });
+                hits.Add(new RaycastHit2D { collider = c, distance = near });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }

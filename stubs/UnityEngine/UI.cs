@@ -36,8 +36,6 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
         float current;
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
         /// <summary>Setting the value, as dragging does, reports it when it changes.</summary>
@@ -46,7 +44,7 @@ namespace UnityEngine.UI
             get { return current; }
             set
             {
-                float v = value < minValue ? minValue : value > maxValue ? maxValue : value;
+                float v = Mathf.Clamp01(value);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);

@@ -37,11 +37,15 @@ namespace UnityEngine
         static bool building;
         internal static int hold;
 
-        /// <summary>Starts the player afresh: no objects, time 0, PlayerPrefs read from their file,
-        /// and the scripts' static fields cleared as in a new process.</summary>
+        /// <summary>Starts the player afresh, as a new process: the old objects gone without a word,
+        /// time 0, PlayerPrefs read from their file, the scripts' static fields cleared.</summary>
         public static void Boot()
         {
-            foreach (GameObject go in objects.ToList()) Kill(go);
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); resources.Clear();
             keysDown.Clear(); keysUp.Clear(); scenes.Clear();
             now = 0; frameCount = 0; Time.timeScale = 1f; Time.deltaTime = 0f;
@@ -60,7 +64,6 @@ namespace UnityEngine
 
         public static void Scene(string name, Action build) { scenes[name] = build; }
         public static void Resource(string name, Object asset) { resources[name] = asset; }
-        public static IEnumerable<string> SceneNames { get { return scenes.Keys; } }
 
         /// <summary>Makes a built object an asset: kept out of the scene, given no lifecycle, only cloned.</summary>
         public static GameObject Prefab(GameObject root)
@@ -104,16 +107,7 @@ namespace UnityEngine
             Time.deltaTime = dt;
             now += dt;
             frameCount++;
-            bool started;
-            do
-            {
-                started = false;
-                foreach (Behaviour b in LiveBehaviours().Where(b => !b.started && b.live))
-                {
-                    b.started = started = true;
-                    Call(b, "Start");
-                }
-            } while (started);
+            StartPending();
             if (dt > 0)
             {
                 foreach (Behaviour b in LiveBehaviours()) if (b.live) Call(b, "FixedUpdate");
@@ -158,6 +152,22 @@ namespace UnityEngine
             try { build(); }
             finally { building = false; }
             foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) Refresh(go);
+            StartPending();
+        }
+
+        // Start runs once, before the first Update, and before any input reaches a new scene.
+        static void StartPending()
+        {
+            bool started;
+            do
+            {
+                started = false;
+                foreach (Behaviour b in LiveBehaviours().Where(b => !b.started && b.live))
+                {
+                    b.started = started = true;
+                    Call(b, "Start");
+                }
+            } while (started);
         }
 
         internal static IEnumerable<GameObject> Hierarchy(GameObject root)

@@ -6,7 +6,7 @@ namespace UnityEngine.UI.Extensions
 {
 	public class FancyScrollViewNullContext { }
 
-	public class FancyScrollView<TData, TContext> : MonoBehaviour where TContext : class
+	public class FancyScrollView<TData, TContext> : MonoBehaviour
 	{
 		[SerializeField] protected GameObject cellBase;
 		[SerializeField] protected Transform cellContainer;
@@ -66,7 +66,7 @@ namespace UnityEngine.UI.Extensions
 
 	public class FancyScrollView<TData> : FancyScrollView<TData, FancyScrollViewNullContext> { }
 
-	public abstract class FancyScrollViewCell<TData, TContext> : MonoBehaviour where TContext : class
+	public abstract class FancyScrollViewCell<TData, TContext> : MonoBehaviour
 	{
 		protected TContext context;
 		public int DataIndex { get; set; }
