@@ -118,6 +118,10 @@ namespace Host
             string line = new string(' ', depth * 2) + go.name + " (" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")";
             if (go.GetComponent<Text>() is Text t) line += " text \"" + t.text + "\"";
             if (go.GetComponent<Image>() is Image i && i.fillAmount < 1f) line += " fill " + i.fillAmount.ToString("0.###", CultureInfo.InvariantCulture);
+            Sprite sprite = go.GetComponent<Image>()?.sprite ?? go.GetComponent<SpriteRenderer>()?.sprite;
+            if (sprite != null) line += " sprite " + sprite.name;
+            if (go.GetComponent<AudioSource>() is AudioSource au && au.isPlaying)
+                line += " plays " + au.clip?.name + " volume " + au.volume.ToString("0.##", CultureInfo.InvariantCulture);
             if (go.GetComponent<Graphic>() is Graphic g && g.color.ToString() != Color.white.ToString()) line += " color " + g.color;
             if (go.GetComponent<Slider>() is Slider s) line += " value " + s.value.ToString("0.##", CultureInfo.InvariantCulture);
             if (go.GetComponent<Animator>() is Animator a && a.GetCurrentAnimatorClipInfo(0).FirstOrDefault().clip is AnimationClip clip)

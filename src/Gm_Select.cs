@@ -15,8 +15,8 @@ public class Gm_Select : MonoBehaviour {
 		_setLevel ();
 	}
 	private void _setLevel(){
-		// cur_level must not exceed the lengths of text and img_bg.
-		for (int i = 0; i < cur_level; i++) {
+		// A cur_level past the last slot shows every slot unlocked.
+		for (int i = 0; i < cur_level && i < text.Length; i++) {
 			text [i].SetActive (true);
 			img_bg [i].sprite = sp_bg_unblock;
 		}

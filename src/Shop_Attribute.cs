@@ -35,8 +35,8 @@ public class Shop_Attribute : MonoBehaviour {
             GM_Sound.ins.Sound_1("effect", 0);
         }
         // Incrementing before assigning marks the next slot; a level already at the last index
-        // would overrun noteAttribute.
-        if (GM_Shop.ins.checkCoinUpgrade(i_attribute))
+        // buys nothing.
+        if (i_attribute < 4 && GM_Shop.ins.checkCoinUpgrade(i_attribute))
         {
             i_attribute++;
             noteAttribute[i_attribute].sprite = sp_ablities;

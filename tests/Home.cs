@@ -20,6 +20,10 @@ namespace Tests
             Assert.Equal("Play", Scene);
             Assert.Equal(2, Pref("cur_level"));
             Assert.NotNull(Find("GM_Map_2(Clone)"));
+
+            Start("Home", ("lv", 4));
+            Assert.NotNull(Find("text 3"));
+            Assert.False(Printed("error:"));
         }
 
         [Fact]

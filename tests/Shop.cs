@@ -37,7 +37,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TooFewCoinsBuyNothing()
+        public void TooFewCoinsOrTheLastLevelBuyNothing()
         {
             Start("Shop", ("coin", 50));
             Do("click STRENGTH", "click UPGRADE", "click buy shoot");
@@ -45,6 +45,12 @@ namespace Tests
             Assert.Equal(0, Pref("strength"));
             Assert.Equal(0, Pref("skill_0"));
             Assert.NotNull(Find("buy shoot"));
+
+            Start("Shop", ("coin", 10000), ("strength", 4));
+            Do("click STRENGTH");
+            Assert.Equal(10000, Pref("coin"));
+            Assert.Equal(4, Pref("strength"));
+            Assert.False(Printed("error:"));
         }
 
         [Fact]

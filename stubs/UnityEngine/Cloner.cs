@@ -14,6 +14,7 @@ namespace UnityEngine
     {
         internal static Object Clone(Object original, Vector3? position)
         {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original is Component c ? c.gameObject : (GameObject)original;
             var map = new Dictionary<Object, Object>();
             GameObject clone;

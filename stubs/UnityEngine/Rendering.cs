@@ -25,7 +25,7 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
-        bool isPlaying;
+        public bool isPlaying { get; private set; }
         public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
 
         public void PlayOneShot(AudioClip clip) { Print("plays " + clip?.name); }
