@@ -10,6 +10,8 @@ public class FloatingText : MonoBehaviour {
 
     void OnEnable()
     {
+         // Evaluates the animator first, so clipinfo holds the playing clip on a first spawn too.
+         animator.Update(0f);
          AnimatorClipInfo[] clipinfo = animator.GetCurrentAnimatorClipInfo(0);
          damageText = animator.GetComponent<Text>();
          // Range is 0..29; 0 keeps the prefab colour, 1-10 yellow, 11-20 green, 21-29 red.
@@ -20,8 +22,7 @@ public class FloatingText : MonoBehaviour {
              damageText.color = Color.green;
          else if (rd > 0)
              damageText.color = Color.yellow;
-        // Despawns once the current clip ends; layer 0 must have a playing clip or clipinfo is
-        // empty.
+        // Despawns once the current clip ends.
         StartCoroutine(_desTroy(clipinfo[0].clip.length));
     }
 

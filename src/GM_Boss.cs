@@ -293,18 +293,19 @@ public abstract class GM_Boss : MonoBehaviour, IsHit {
 
         if (ray2D_left.collider != null && ray2D_left.collider.tag == "player" && isScanPlayer == true)
         {
-            vt_player = Vector2.left;
-            vt_direc = Vector2.left;
+            vt_player = vt_direc;
             isScanPlayer = false;
             findPlayer(ray2D_left.collider.gameObject);
         }
         if (ray2D_right.collider != null && ray2D_right.collider.tag == "player" && isScanPlayer == true)
         {
             transform.localScale = new Vector2(-transform.localScale.x, transform.localScale.y);
-            if (transform.localScale.x != vt_player.x)
+            // When the new facing, as a direction, differs from the aim, the aim and the patrol
+            // turn with it.
+            if (-transform.localScale.x / vt_scale.x != vt_player.x)
             {
                 vt_player = -vt_player;
-                vt_direc = -vt_player;
+                vt_direc = vt_player;
                 isLeft = !isLeft;
             }
             isScanPlayer = false;

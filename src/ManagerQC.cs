@@ -65,6 +65,8 @@ public class ManagerQC : MonoBehaviour {
 					PlayerPrefs.SetInt ("Day", DateTime.Now.Day);
 				}
 			} else {
+				timeLive = timeWait;
+				PlayerPrefs.SetInt ("TimeAdvertisement", timeLive);
 				PlayerPrefs.SetInt ("NumberQCDay", numberQCDay);
 				PlayerPrefs.SetInt ("NumberQC", numberQC);
 				PlayerPrefs.SetInt ("Day", DateTime.Now.Day);

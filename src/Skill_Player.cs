@@ -51,14 +51,13 @@ public class Skill_Player : MonoBehaviour {
 		if (isSkillKame) {
 			hit_kamezoko = Physics2D.RaycastAll (trans_kame.position, vt_direct, 10, LayerMask.GetMask ("enemy"));
 			if (hit_kamezoko.Length > 0) {
-				for (int i = 0; i < hit_kamezoko.Length; i++) {
-					// One timer paces the damage for every enemy on the beam. It advances once per
-					// enemy each frame, and each 0.2 s tick damages only the enemy being looped
-					// on.
-					if (kameLifeTimer < 0.2f)
-						kameLifeTimer += Time.deltaTime;
-					else {
-						kameLifeTimer = 0;
+				// One timer paces the damage for every enemy on the beam. It advances once a frame,
+				// and each 0.2 s tick damages every enemy on the beam.
+				if (kameLifeTimer < 0.2f)
+					kameLifeTimer += Time.deltaTime;
+				else {
+					kameLifeTimer = 0;
+					for (int i = 0; i < hit_kamezoko.Length; i++) {
 						hit_kamezoko [i].collider.gameObject.GetComponent<IsHit> ()._IsHit (damage_kamezoko);
 					}
 				}

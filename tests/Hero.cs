@@ -80,6 +80,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TheBeamHurtsEveryEnemyOnItAlike()
+        {
+            Start("Play", ("skill_1", 1));
+            Do("wait 1.2");
+            GameObject[] two = Enemies().Take(2).ToArray();
+            for (int i = 0; i < 2; i++)
+            {
+                two[i].GetComponent<GM_Boss>().enabled = false;
+                two[i].transform.position = new Vector3(Hero.transform.position.x + 2f + i, two[i].transform.position.y);
+            }
+            Do("click beam", "wait 1.5");
+            Assert.True(HealthOf(two[0]) < 1f);
+            Assert.Equal(HealthOf(two[0]), HealthOf(two[1]));
+        }
+
+        [Fact]
         public void AfterASpecialComboAPunchReachesAsFarAsBefore()
         {
             Start("Play", ("skill_3", 1));
@@ -159,6 +175,19 @@ namespace Tests
             Assert.True(int.Parse(Text("hits")) > 10);
             Assert.True(Find("item_coin(Clone)") != null || Find("item_health(Clone)") != null);
             Assert.True(Find<GM_Coin>("GM_Coin").getCoin() >= 700);
+        }
+
+        [Fact]
+        public void AnEnemyThatSeesTheHeroBehindItTurnsAndAimsAtHim()
+        {
+            Start("Play");
+            Do("wait 3");
+            GM_Boss enemy = Enemies().Select(e => e.GetComponent<GM_Boss>()).First(b => b.transform.localScale.x > 0 && b.transform.position.x < 5f);
+            Hero.transform.position = new Vector3(enemy.transform.position.x + 1.5f, Hero.transform.position.y);
+            enemy.ScanPlayer();
+            Do("wait 0.1");
+            Assert.True(enemy.transform.localScale.x < 0);
+            Assert.Equal(Vector2.right, enemy.vt_player);
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace Tests
         [Fact]
         public void TheClockRunningOutGivesDefeatAndUnlocksNothing()
         {
-            Start("Play");
+            Start("Play", ("health", 4));
             Text clock = Find<Text>("time");
             Do("wait 89");
             Assert.Null(Find("defeat"));

@@ -78,6 +78,8 @@ namespace Tests
             Do("click gift");
             Assert.Matches("You have 4 min 5\\d sec left", Text("popup(Clone)"));
             Assert.Equal("1000", Text("coins"));
+            Do("wait 1.1");
+            Assert.Null(Find("popup(Clone)"));
         }
 
         /// <summary>What the gift says: time left on the same day, none left today, a new day's

@@ -47,7 +47,7 @@ namespace UnityEngine
         RuntimeAnimatorController controller;
         AnimationClip state;
         float time;
-        bool entered;
+        bool entered, evaluated;
 
         public float speed { get; set; } = 1f;
         public RuntimeAnimatorController runtimeAnimatorController
@@ -77,9 +77,11 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state?.name, normalizedTime = state == null || state.length <= 0f ? 0f : time / state.length }; }
 
+        /// <summary>Empty until the animator has been evaluated, by a frame or by Update, since it
+        /// came alive.</summary>
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
-            return state == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = state } };
+            return state == null || !evaluated ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = state } };
         }
 
         AnimationClip Clip(Func<AnimationClip, bool> match) { return controller?.clips.FirstOrDefault(match); }
@@ -93,12 +95,16 @@ namespace UnityEngine
         }
 
         // Coming alive again starts over from the first state, as Unity's Animator does.
-        void OnEnable() { Enter(controller?.clips.FirstOrDefault(), 0f); }
+        void OnEnable() { Enter(controller?.clips.FirstOrDefault(), 0f); evaluated = false; }
+
+        /// <summary>Evaluates the animator at once, moving it on by deltaTime.</summary>
+        public void Update(float deltaTime) { Advance(deltaTime); }
 
         /// <summary>Moves the state on by dt and calls the events passed on the way. A state holds at
         /// its end; a looping one starts over.</summary>
         internal void Advance(float dt)
         {
+            evaluated = true;
             AnimationClip clip = state;
             if (clip == null || dt * speed <= 0f) return;
             float from = entered ? time - 1e-6f : time;

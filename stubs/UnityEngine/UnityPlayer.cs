@@ -113,7 +113,8 @@ namespace UnityEngine
                 foreach (Behaviour b in LiveBehaviours()) if (b.live) Call(b, "FixedUpdate");
                 Physics2D.Step(dt);
             }
-            foreach (Behaviour b in LiveBehaviours())
+            // Start and Update go to scripts alone, as in Unity.
+            foreach (MonoBehaviour b in LiveBehaviours().OfType<MonoBehaviour>())
             {
                 if (!b.live) continue;
                 if (!b.started) { b.started = true; Call(b, "Start"); }
