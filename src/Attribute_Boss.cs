@@ -35,7 +35,7 @@ public class Attribute_Boss : MonoBehaviour {
             GM_Particle.ins.randomParticle(3, transform);
         cur_health = cur_health - h;
         // Fraction of health left, e.g. 30 of 120 gives 0.25, which scales the bar on x only.
-        f_health = (float)cur_health/(float)health;
+        f_health = (float)cur_health/health;
         health_bar.transform.localScale = new Vector2(f_health,1f);
 		if (cur_health <= 0) 			// nếu máu = 0 -> chết
         {

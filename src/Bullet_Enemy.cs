@@ -47,8 +47,7 @@ public class Bullet_Enemy : MonoBehaviour
                 _waitTime += Time.deltaTime;
                 // Lerp clamps t to 1, so this is speed * deltaTime, e.g. speed 10 at 0.02 s moves
                 // 0.2 units along vectorMove.
-                float movementPerSecond = Mathf.Lerp(0, speed, 1 * Time.deltaTime);
-                transform.Translate(vectorMove * movementPerSecond);
+                transform.Translate(vectorMove * Mathf.Lerp(0, speed, Time.deltaTime));
             }
             else
             {

@@ -10,7 +10,7 @@ public class GM_LoadMap : MonoBehaviour {
 
         // Loads the prefab GM_Map_<level> from Resources, e.g. level 3 gives GM_Map_3. Level 1 is
         // used when none is saved.
-        GameObject obj = Instantiate(Resources.Load("GM_Map_"+cur_level, typeof(GameObject))) as GameObject;
+        Instantiate(Resources.Load("GM_Map_"+cur_level, typeof(GameObject)));
 	}
 	
 }

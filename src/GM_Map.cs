@@ -104,7 +104,7 @@ public class GM_Map : MonoBehaviour
         }
 
         boss[index_boss].transform.position = arr_trans_enemy[index].position;
-        GameObject a = Instantiate(boss[index_boss]) as GameObject;
+        GameObject a = Instantiate(boss[index_boss]);
         a.GetComponent<SpriteRenderer>().sortingOrder = order;
     }
 

@@ -20,7 +20,6 @@ public class GM_Particle : MonoBehaviour
         // Jitters the effect within a 0.2-unit radius of the target so repeated hits don't stack
         // exactly.
         Vector2 a = Random.insideUnitCircle *0.2f;
-        Vector3 b = trans.position - new Vector3(a.x,a.y,0f);
-        SmartPool.Spawn(particle_action[stt], b, Quaternion.identity);
+        SmartPool.Spawn(particle_action[stt], trans.position - new Vector3(a.x,a.y,0f), Quaternion.identity);
     }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine.UI.Extensions
 			int count = Mathf.CeilToInt(1f / cellInterval) + 1;
 			for (int i = 0; i < count; i++)
 			{
-				var cell = ((GameObject)Instantiate(cellBase)).GetComponent<FancyScrollViewCell<TData, TContext>>();
+				var cell = Instantiate(cellBase).GetComponent<FancyScrollViewCell<TData, TContext>>();
 				cell.transform.SetParent(cellContainer, false);
 				cell.SetContext(context);
 				cell.gameObject.SetActive(false);
