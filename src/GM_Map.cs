@@ -104,8 +104,8 @@ public class GM_Map : MonoBehaviour
         }
 
         boss[index_boss].transform.position = arr_trans_enemy[index].position;
-        GameObject a = Instantiate(boss[index_boss]);
-        a.GetComponent<SpriteRenderer>().sortingOrder = order;
+        GameObject enemy = Instantiate(boss[index_boss]);
+        enemy.GetComponent<SpriteRenderer>().sortingOrder = order;
     }
 
     IEnumerator _dropEnemyAnyTime()
@@ -114,13 +114,13 @@ public class GM_Map : MonoBehaviour
         {
             // Random.Range with ints excludes the maximum, so counts run from min_drop_enemy to
             // max_drop_enemy minus one, e.g. 1..4 for the defaults.
-            int rd_eney_right = Random.Range(min_drop_enemy, max_drop_enemy);
+            int rd_enemy_right = Random.Range(min_drop_enemy, max_drop_enemy);
             int rd_enemy_left = Random.Range(min_drop_enemy, max_drop_enemy);
             // Each rolled count spawns twice (once per layer), hence the factor of two: rolls of 3
             // and 2 add 10 to the target.
             max_enemy += 2 * rd_enemy_left;
-            max_enemy += 2 * rd_eney_right;
-            for (int j = 0; j < rd_eney_right; j++)
+            max_enemy += 2 * rd_enemy_right;
+            for (int j = 0; j < rd_enemy_right; j++)
             {
                 DropEnemy(enemy_low, trans_enemy_low_right,true);
                 yield return new WaitForSeconds(0.5f);
@@ -132,7 +132,7 @@ public class GM_Map : MonoBehaviour
                 yield return new WaitForSeconds(0.4f);
             }
             yield return new WaitForSeconds(2f);
-            for (int j = 0; j < rd_eney_right; j++)
+            for (int j = 0; j < rd_enemy_right; j++)
             {
                 DropEnemy(enemy_hight, trans_enemy_hight_right,false);
                 yield return new WaitForSeconds(0.5f);

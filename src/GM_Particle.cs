@@ -19,7 +19,7 @@ public class GM_Particle : MonoBehaviour
     {
         // Jitters the effect within a 0.2-unit radius of the target so repeated hits don't stack
         // exactly.
-        Vector2 a = Random.insideUnitCircle *0.2f;
-        SmartPool.Spawn(particle_action[stt], trans.position - new Vector3(a.x,a.y,0f), Quaternion.identity);
+        Vector2 offset = Random.insideUnitCircle *0.2f;
+        SmartPool.Spawn(particle_action[stt], trans.position - new Vector3(offset.x,offset.y,0f), Quaternion.identity);
     }
 }

@@ -48,8 +48,8 @@ public class ManagerQC : MonoBehaviour {
 			int h = DateTime.Now.Hour*secsInAnHour;
 			int d = DateTime.Now.Day*secsInADay;
 			int mo = DateTime.Now.Month*secsMonth;
-			int secTBHT = s + m + h + d + mo;
-			int difsec = secTBHT - PlayerPrefs.GetInt ("TimeLastAdvertisement");
+			int secNow = s + m + h + d + mo;
+			int difsec = secNow - PlayerPrefs.GetInt ("TimeLastAdvertisement");
 			if (DateTime.Now.Month - PlayerPrefs.GetInt ("Month") == 0) {
 				if (DateTime.Now.Day - PlayerPrefs.GetInt ("Day") == 0) {
 					// On the same day, the remaining wait shrinks by the time spent away. A
@@ -173,8 +173,8 @@ public class ManagerQC : MonoBehaviour {
 		int h = dateTime.Hour*secsInAnHour;
 		int d = dateTime.Day*secsInADay;
 		int mo = dateTime.Month*secsMonth;
-		int secTBHT = s + m + h + d + mo;
-		PlayerPrefs.SetInt ("TimeLastAdvertisement",secTBHT);
+		int secNow = s + m + h + d + mo;
+		PlayerPrefs.SetInt ("TimeLastAdvertisement",secNow);
 	}
 	public void HelperDiamond(){
 		numberQC++;

@@ -258,13 +258,13 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	float AnimationLength(string name)
 	{
-		float f = 0;
+		float length = 0;
 		RuntimeAnimatorController ac = anim.runtimeAnimatorController;
 		for(var i=0; i<ac.animationClips.Length; i++)
 			if(ac.animationClips[i].name == name)
-				f = ac.animationClips[i].length;
+				length = ac.animationClips[i].length;
 				
-		return f;
+		return length;
 	}
 	/// <summary>
 	/// With val false the hero stays dead without losing a life. With val true a life is spent and
