@@ -120,16 +120,16 @@ public class ManagerQC : MonoBehaviour {
 		} else {
 			int h,m,s;
 			// Splits the remaining seconds, for example 3725 gives 1 h 2 min 5 s.
-			h = (timeLive/3600);
-			m = (timeLive - h*3600)/60;
-			s = (timeLive - (h*3600)-(m*60));
-			if (timeLive >= 3600) {
+			h = (timeLive/secsInAnHour);
+			m = (timeLive - h*secsInAnHour)/secsInAMin;
+			s = (timeLive - (h*secsInAnHour)-(m*secsInAMin));
+			if (timeLive >= secsInAnHour) {
 				string alert = "You have " + h + " hour " + m + " min " + s + " sec left";
 				CreateTextAlert (alert);		
-			}else if (timeLive >= 60 && timeLive < 3600) {
+			}else if (timeLive >= secsInAMin && timeLive < secsInAnHour) {
 				string alert = "You have " + m + " min " + s + " sec left";
 				CreateTextAlert (alert);		
-			}else if (timeLive >= 0 && timeLive < 60) {
+			}else if (timeLive >= 0 && timeLive < secsInAMin) {
 				string alert ="You have "+s+" sec left";
 				CreateTextAlert (alert);		
 			}
